@@ -492,12 +492,14 @@ namespace SBRMapping
 
                     }
 
-                    // The replacement found here is not applied, so the raw or date-formatted
-                    // value is emitted.
                     if (formItem.ReplaceItemList != null && formItem.ReplaceItemList.Count > 0)
                     {
                         FormObject.ReplaceItem replaceItem = formItem.ReplaceItemList.Where(r => String.Compare(r.Value, elsValue, true) == 0).FirstOrDefault();
 
+                        if (replaceItem != null)
+                        {
+                            elsValue = replaceItem.Key;
+                        }
                     }
 
                     elsLine += elsValue;

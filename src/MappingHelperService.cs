@@ -81,6 +81,10 @@ namespace SBRMapping
                 return null;
             }
 
+            // ABB is the template year. It selects the resource set
+            // "SBRMapping.TemplateFile-<year>" in GetMappingTemplateFromResourceFile. It is stored
+            // in a field, so it also affects later template lookups on this instance.
+            sTemplateYear = GetValueFromElsList(arrELSdata, "ABB");
             if (xCountry == null)
             {
                 xCountry = System.Xml.Linq.XElement.Parse(GetMappingTemplateFromResourceFile("CountryCode"));
@@ -90,10 +94,6 @@ namespace SBRMapping
             if (elsDataList.FirstOrDefault(i => i.StartsWith("DSD")) == null)
                 elsDataList.Insert(1, "DSD" + string.Format("{0:yyyy-MM-dd}", DateTime.Now));
 
-            // ABB is the template year. It selects the resource set
-            // "SBRMapping.TemplateFile-<year>" in GetMappingTemplateFromResourceFile. It is stored
-            // in a field, so it also affects later template lookups on this instance.
-            sTemplateYear = GetValueFromElsList(arrELSdata, "ABB");
             var sEntityName = GetValueFromElsList(arrELSdata, "EBN");
             var sIsAgent = true;
             if (string.IsNullOrEmpty(sSchedule))
@@ -639,10 +639,9 @@ namespace SBRMapping
                             elsItem = ApplyNullCondition(elsValue, formObjectItem, ref isRestrict, els, elsItem);
                             break;
                         default:
-                            // The literal "SUBSTRING|" can never match here, because it is already
-                            // mapped to the "SUBSTRING|" case label above. Substring conditions
-                            // therefore take the else branch and drop the item.
-                            if (elsItem != null && elsItem.Value != null && conditionItem.Value == "SUBSTRING|")
+                            // A "SUBSTRING|sep|n" condition, reduced to "SUBSTRING|" above, takes its
+                            // part from the item's own record; any other keyword drops the item.
+                            if (elsItem != null && elsItem.Value != null && arrCond == "SUBSTRING|")
                             {
                                 sAmendValue = Substring(conditionItem.Value, elsItem, sAmendValue);
                             }
@@ -1212,10 +1211,11 @@ namespace SBRMapping
             {
                 foreach (var childTopLevel in tupleItem.TupleItemList)
                 {
-                    itemList = childTopLevel.ItemList;
-                    // The result of the recursive search is not used. Only the last child group's
-                    // item list, assigned above, is searched by the loop below.
-                    FindElsItemInTuple(elsValue, childTopLevel, iOccurrence);
+                    var childItem = FindElsItemInTuple(elsValue, childTopLevel, iOccurrence);
+                    if (childItem != null)
+                    {
+                        return childItem;
+                    }
                 }
             }
 
