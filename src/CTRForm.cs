@@ -90,7 +90,8 @@ namespace SBRMapping
         /// </summary>
         public void GetResource()
         {
-            XElement xBusiness = XElement.Load(System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(TEMPLATE_CTR_PRELODGE));
+            using var stream = System.Reflection.Assembly.GetExecutingAssembly().GetManifestResourceStream(TEMPLATE_CTR_PRELODGE);
+            XElement xBusiness = XElement.Load(stream);
         }
 
         /// <summary>
@@ -106,7 +107,7 @@ namespace SBRMapping
             Assembly _assembly = Assembly.GetExecutingAssembly();
             // The stream is looked up by TEMPLATE_CTR_PRELODGE. The fileName argument is not read
             // anywhere in this method.
-            Stream _textStreamReader = _assembly.GetManifestResourceStream(TEMPLATE_CTR_PRELODGE);
+            using Stream _textStreamReader = _assembly.GetManifestResourceStream(TEMPLATE_CTR_PRELODGE);
 
             // GetManifestResourceStream returns null, and does not throw, when no resource has
             // that exact name. Without this check, XElement.Load would throw
@@ -114,7 +115,7 @@ namespace SBRMapping
             if (_textStreamReader != null)
             {
                 // XElement.Load reads the whole stream and throws XmlException if the template is
-                // malformed. The stream is not disposed here.
+                // malformed.
                 return XElement.Load(_textStreamReader);
             }
 

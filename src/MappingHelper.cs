@@ -747,11 +747,13 @@ namespace SBRMapping
                 childInstance.RemoveNodes();
 
                 // stop at the transition element or its context, otherwise the recursion would not end.
+                // Unmatched elements are already in remainingInstance and are not copied twice.
                 foreach (XElement eleInRemainingInsatnce in instanceElements)
                 {
                     if (eleInRemainingInsatnce.Name.LocalName == transitionElementName || eleInRemainingInsatnce.Attribute("contextRef")?.Value == lastUsedContext)
                         break;
-                    childInstance.Add(eleInRemainingInsatnce);
+                    if (!remainingInstance.Elements().Contains(eleInRemainingInsatnce, XNode.EqualityComparer))
+                        childInstance.Add(eleInRemainingInsatnce);
                 }
 
                 foreach (XElement remElement in remainingInstance.Elements())

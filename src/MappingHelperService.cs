@@ -401,7 +401,7 @@ namespace SBRMapping
             XElement userDoc = null;
             if (formItem.ContextID.Contains("CurrencyCode"))
             {
-                userDoc = xCurrency.Elements().SingleOrDefault(x => x.Elements().First().Value.Trim() == ACCEVE.Value);
+                userDoc = xCurrency.Elements().SingleOrDefault(x => x.Elements().First().Value.Trim() == ACCEVE?.Value);
             }
             if (userDoc != null)
             {
@@ -1319,9 +1319,8 @@ namespace SBRMapping
             }
             sContextItemID = string.IsNullOrEmpty(sCustomContext) ? formItem.ContextID : sCustomContext;
             var contextItemUpdate = dataObjectContextItem.Find(r => r.ContextID == sContextItemID);
-            // elsItem must not be null when concatenation applies, because elsItem.Tag is read
-            // here.
-            if (formItem.IsConcatenate == 1 && objParentItem != null && objParentItem.ELS == elsItem.Tag && objParentItem.UniqueID == formItem.UniqueID && objParentItem.TupleIndex == tupleIndex && objParentItem.ContextID == sContext
+            // Without a record the item is not joined.
+            if (formItem.IsConcatenate == 1 && objParentItem != null && objParentItem.ELS == elsItem?.Tag && objParentItem.UniqueID == formItem.UniqueID && objParentItem.TupleIndex == tupleIndex && objParentItem.ContextID == sContext
                 && objParentItem.ParentTupleIndex == parentTupleIndex && objParentItem.TupleItemID == sItemId)
             {
                 var sSpace = string.IsNullOrEmpty(sDataValue) ? "" : " " + sDataValue;
@@ -1696,8 +1695,8 @@ namespace SBRMapping
 
         /// <summary>
         /// The item is kept only when the compared value differs, ignoring case. On a match, the
-        /// default is cleared and the record's tag is cleared so that the final re-lookup is
-        /// skipped.
+        /// default is cleared and an empty record without a tag is returned, so that the final
+        /// re-lookup is skipped and the records stay as they are.
         /// </summary>
         private static ElsData ValueNotEqualConditionTuple(List<ElsData> elsValue, string value, string valueToCompare, int iOccurrence, ElsData els, ElsData elsItem, FormObject.Item formItem, ref string sFormDefault)
         {
@@ -1708,7 +1707,7 @@ namespace SBRMapping
             else
             {
                 sFormDefault = string.Empty;
-                elsItem.Tag = null;
+                elsItem = new ElsData();
             }
             return elsItem;
         }
@@ -1722,7 +1721,7 @@ namespace SBRMapping
             else
             {
                 sFormDefault = string.Empty;
-                elsItem.Tag = null;
+                elsItem = new ElsData();
             }
             return elsItem;
         }
@@ -1885,7 +1884,7 @@ namespace SBRMapping
                 ACCEVE = elsValue.Find(r => r.Tag == formItem.TransactionType);
             }
             XElement userDoc = null;
-            if (ACCEVE.Value == null)
+            if (ACCEVE?.Value == null)
             {
                 return sCustomContext;
             }
@@ -1950,8 +1949,8 @@ namespace SBRMapping
             else
             {
                 var country = elsValue.Find(r => r.Tag == formItem.Country);
-                // The named country tag must exist, because a missing tag would throw here.
-                sCountry = country.Value;
+                // A missing country tag leaves the value and the context unchanged.
+                sCountry = country?.Value;
             }
             if (!string.IsNullOrEmpty(sCountry))
             {
@@ -2182,14 +2181,10 @@ namespace SBRMapping
         /// </summary>
         private static ElsData ConditionGreaterThan(List<ElsData> elsValue, ElsData Els, string value, string valueToCompare, ElsData elsItem, FormObject.Item formItem, ref bool isRestrict)
         {
-            if (!string.IsNullOrEmpty(value))
+            if (!string.IsNullOrEmpty(value) && Math.Max(int.Parse(FormatMinusValue(value)), int.Parse(valueToCompare)) == int.Parse(valueToCompare))
             {
-                value = FormatMinusValue(value);
-                if (Math.Max(int.Parse(value), int.Parse(valueToCompare)) == int.Parse(valueToCompare))
-                {
-                    elsItem = null;
-                    isRestrict = true;
-                }
+                elsItem = null;
+                isRestrict = true;
             }
             else
             {

@@ -1,3 +1,6 @@
+using System;
+using System.Linq;
+using System.Threading.Tasks;
 using System.Xml.Linq;
 using Xunit;
 
@@ -109,6 +112,26 @@ namespace SBRMapping.Tests
 
             Assert.Equal(new[] { "^AWRGA^NAMAlpha^AMT10^TFN123456789", "^AWRGA^NAMBeta^AMT20^TFN123456789^ZZZ" },
                 sEls.Split(new[] { "\r\n", "\n" }, System.StringSplitOptions.None));
+        }
+
+        /// <summary>
+        /// The contexts before the first block are carried into each further pass once, not
+        /// doubled on every pass, so thirty repeats finish at once.
+        /// </summary>
+        [Fact]
+        public void GenerateElsFileUsingMappingType4_ManyRepeats_CarryTheLeadingContextsOnce()
+        {
+            var sFacts = string.Concat(Enumerable.Range(1, 30).Select(iIndex => "<pf:Name contextRef='RP01'>Name" + iIndex + "</pf:Name>"));
+            var mapping = XElement.Parse(@"<FormObject><ItemList>
+  <Item><ELS>NAM</ELS><UniqueID>{http://sbr.gov.au/ato/pf}Name</UniqueID><ContextID>RP</ContextID></Item>
+</ItemList>" + MappingContexts + "</FormObject>");
+
+            var generation = Task.Run(() => new MappingHelper().GenerateElsFileUsingMappingType4(Instance(sFacts), mapping, "GA"));
+
+            Assert.True(generation.Wait(TimeSpan.FromSeconds(10)));
+            var blocks = generation.Result.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+            Assert.Equal(30, blocks.Length);
+            Assert.Equal("^AWRGA^NAMName30^ZZZ", blocks.Last());
         }
     }
 }

@@ -85,6 +85,20 @@ namespace SBRMapping.Tests
         }
 
         [Fact]
+        public void InternationalDealingsSchedule_WithoutItsCodeTags_KeepsTheTemplateContexts()
+        {
+            var sData = CompanyRecord("XXXI", "IDA250000", "ITA120000", "ICA80000", "IRA60000");
+            var mappingHelper = new MappingHelper();
+            var schedule = mappingHelper.GetScheduleList(sData).First();
+            var requestType = "Prelodge";
+
+            var dataObject = mappingHelper.MappingHelperService.PopulateRequest(schedule.Item1, schedule.Item2, sData, "12345678901", ref requestType, "IDS", -1, out _);
+
+            Assert.Equal(new[] { "RP.ActivityCode", "RP.TransactionType", "RP.CurrencyCode", "RP.CountryCode" }, dataObject.ItemList.Select(i => i.ContextID));
+            Assert.Equal(new[] { "250000", "120000", "80000", "60000" }, dataObject.ItemList.Select(i => i.DataValue));
+        }
+
+        [Fact]
         public void FormWithoutTemplate_GivesNoRequest()
         {
             var requestType = "Prelodge";
@@ -97,7 +111,7 @@ namespace SBRMapping.Tests
         [Fact]
         public void RootConditions_KeepItemsWhoseConditionsHold()
         {
-            var dataObject = Populate(CompanyRecord("PCD800", "PHN02/98765432", "PHTW", "ULTParent Holdings Ltd", "HCA98765432109", "SBEY",
+            var dataObject = Populate(CompanyRecord("PCD800", "PHN02/98765432", "PHTW", "ULTParent Holdings Ltd", "HCA98765432109", "SBEY", "LCF5000",
                 "FTB500", "EXA300", "EXB50", "EXC20", "TXI10000"));
 
             Assert.Equal("0800", Value(dataObject, "AddressDetails.Postcode.Text"));
@@ -105,6 +119,7 @@ namespace SBRMapping.Tests
             Assert.Equal("true", Value(dataObject, "UltimateHoldingCompany.Indicator"));
             Assert.Equal("98765432109", Value(dataObject, "HoldingCompany.AustralianBusinessNumber.Identifier"));
             Assert.Equal("true", Value(dataObject, "SmallBusinessEntity.Indicator"));
+            Assert.Equal("true", Value(dataObject, "TaxLosses.CarriedForward.Indicator"));
             Assert.Equal("true", Value(dataObject, "ForeignIncome.Indicator"));
             Assert.Equal("330", Value(dataObject, "Expense.Total.Amount"));
             Assert.Equal("3000", Value(dataObject, "IncomeTax.TaxOnTaxableIncome.Amount"));
@@ -114,12 +129,13 @@ namespace SBRMapping.Tests
         [Fact]
         public void RootConditions_DropItemsWhoseConditionsFail()
         {
-            var dataObject = Populate(CompanyRecord("PCD2000", "ULT", "HCA51824753556", "SBEN", "EXB-5", "EXC20"));
+            var dataObject = Populate(CompanyRecord("PCD2000", "ULT", "HCA51824753556", "SBEN", "LCF150/L", "EXB-5", "EXC20"));
 
             Assert.Equal("2000", Value(dataObject, "AddressDetails.Postcode.Text"));
             Assert.Null(Value(dataObject, "UltimateHoldingCompany.Indicator"));
             Assert.Null(Value(dataObject, "HoldingCompany.AustralianBusinessNumber.Identifier"));
             Assert.Null(Value(dataObject, "SmallBusinessEntity.Indicator"));
+            Assert.Null(Value(dataObject, "TaxLosses.CarriedForward.Indicator"));
             Assert.Null(Value(dataObject, "ForeignIncome.Indicator"));
             Assert.Null(Value(dataObject, "IncomeTax.TaxOnTaxableIncome.Amount"));
             // A missing tag counts as zero, and a negative value keeps its sign.
@@ -146,6 +162,22 @@ namespace SBRMapping.Tests
             Assert.Equal(new[] { "1200", "800" }, dividends.Select(i => i.DataValue));
             Assert.Equal(new[] { 1, 2 }, dividends.Select(i => i.ParentOccurrence));
             Assert.Equal(new[] { 1, 2, 3 }, dataObject.TupleItemList.Where(t => t.ItemID == CtrNamespace + "DividendPaid").Select(t => t.ParentOccurrence));
+        }
+
+        /// <summary>
+        /// The second shareholder has no address and a type that fails the franking condition; the
+        /// first has a type that fails the withholding condition. A failed condition gives no value.
+        /// </summary>
+        [Fact]
+        public void GroupConditionsAndConcatenation_HoldAtEveryOccurrence()
+        {
+            var dataObject = Populate(CompanyRecord("SHNJane Citizen", "SHA1200", "SHD1 Main St", "SHTF", "SHF360", "SHW100",
+                "SHNJohn Citizen", "SHA800", "SHTU", "SHF0", "SHW80"));
+
+            Assert.Equal(new[] { "1200", "800" }, Values(dataObject, CtrNamespace + "Dividend.Paid.Amount"));
+            Assert.Equal("1 Main St", Values(dataObject, CtrNamespace + "Shareholder.Address.Text").First());
+            Assert.Equal(new[] { "360", null }, Values(dataObject, CtrNamespace + "Dividend.FrankingCredit.Amount"));
+            Assert.Equal(new[] { null, "80" }, Values(dataObject, CtrNamespace + "Dividend.WithholdingTax.Amount"));
         }
 
         [Fact]
