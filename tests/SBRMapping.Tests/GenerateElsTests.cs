@@ -119,7 +119,7 @@ namespace SBRMapping.Tests
         /// doubled on every pass, so thirty repeats finish at once.
         /// </summary>
         [Fact]
-        public void GenerateElsFileUsingMappingType4_ManyRepeats_CarryTheLeadingContextsOnce()
+        public async Task GenerateElsFileUsingMappingType4_ManyRepeats_CarryTheLeadingContextsOnce()
         {
             var sFacts = string.Concat(Enumerable.Range(1, 30).Select(iIndex => "<pf:Name contextRef='RP01'>Name" + iIndex + "</pf:Name>"));
             var mapping = XElement.Parse(@"<FormObject><ItemList>
@@ -128,8 +128,8 @@ namespace SBRMapping.Tests
 
             var generation = Task.Run(() => new MappingHelper().GenerateElsFileUsingMappingType4(Instance(sFacts), mapping, "GA"));
 
-            Assert.True(generation.Wait(TimeSpan.FromSeconds(10)));
-            var blocks = generation.Result.Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
+            Assert.Same(generation, await Task.WhenAny(generation, Task.Delay(TimeSpan.FromSeconds(10))));
+            var blocks = (await generation).Split(new[] { "\r\n", "\n" }, StringSplitOptions.None);
             Assert.Equal(30, blocks.Length);
             Assert.Equal("^AWRGA^NAMName30^ZZZ", blocks.Last());
         }
